@@ -51,7 +51,7 @@ namespace Plugin
                 .Enrich.WithProperty(nameof(Consts.SourceName), Consts.SourceName)
                 .Enrich.WithProperty(nameof(Consts.ReleaseVersion), Consts.ReleaseVersion)
                 .Enrich.WithProperty(nameof(Consts.ReleaseType), Consts.ReleaseType)
-                .WriteTo.Http(Consts.ElkUrl)
+                .WriteTo.Http(Consts.ElkUrl, queueLimitBytes: null)
                 .WriteTo.Sentry(o =>
                 {
                     o.Dsn = Consts.SentryDsn;
