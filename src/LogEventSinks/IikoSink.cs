@@ -17,11 +17,12 @@ namespace Plugin.LogEventSinks
         public void Emit(LogEvent logEvent)
         {
             var message = logEvent.RenderMessage(_formatProvider);
-            // Error keeps its exception; Information maps to Info; every other level, including
-            // Fatal, Debug and Verbose, is written as a warning.
+            // Error and Fatal keep their exception; Information maps to Info; every other level,
+            // including Debug and Verbose, is written as a warning.
             switch (logEvent.Level)
             {
                 case LogEventLevel.Error:
+                case LogEventLevel.Fatal:
                     // Passing the exception only when present keeps the message-only overload for
                     // exception-free errors.
                     if (logEvent.Exception != null)
